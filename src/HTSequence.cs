@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public class HTSequence
+{
+	[SerializeField]
+	public GameObject spriteSheet;
+	[SerializeField]
+	public Vector3 offset;
+
+	[SerializeField]
+	public float waittingTime;
+
+	[SerializeField]
+	public Color color;
+
+	[SerializeField]
+	public GameObject spriteSheetRef;
+
+	[SerializeField]
+	public GameObject oldSpriteSheetRef;
+
+	[SerializeField]
+	public bool play;
+
+	[SerializeField]
+	public bool foldOut = true;
+}
