@@ -6,7 +6,6 @@ public class CoinManager : MonoBehaviour {
 	public static CoinManager _instance;
 	public Text TotalCoins,TotalCoinsTillNow;
     public int coins = 60;
-    int coinStrogeLimit = 60;
 
 	/// <summary>
 	/// Returns the scene's CoinManager, or creates one on a new GameObject if none exists, caching
@@ -30,7 +29,6 @@ public class CoinManager : MonoBehaviour {
 	}								
 	
 	void Start () {
-        coinStrogeLimit = Constants._storageCriteria;
         coins = Constants._coinCount;
 
 		TotalCoins.text = string.Empty + coins.ToString ();
@@ -49,7 +47,7 @@ public class CoinManager : MonoBehaviour {
 		Constants._totalCoinCollectedTillNow += _coins;
 		// Only the current count is checked against the limit, so one call can overshoot it (59 +
 		// 5 gives 64 with a limit of 60). The lifetime total grows even when capped.
-		if(coins < coinStrogeLimit){
+		if(coins < Constants._storageCriteria){
 
 			coins += _coins;
 			Constants._coinCount = coins;

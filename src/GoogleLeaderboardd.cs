@@ -58,10 +58,10 @@ public class GoogleLeaderboardd : MonoBehaviour
     {
         if (Social.localUser.authenticated)
         {
-            // Reports the saved "Distance" value to the leaderboard ID set in the Inspector. The
+            // Reports the saved lifetime coin total to the leaderboard ID set in the Inspector. The
             // callback only logs the result.
             Social.ReportScore(
-                PlayerPrefs.GetInt("Distance"),
+                PlayerPrefs.GetInt("totalCoinsCollected"),
                  leaderboardID,
                   (bool success) =>
                   {

@@ -165,8 +165,8 @@ public class LevelManager : MonoBehaviour
             double _totalSecondDiff = (_newDateTime - _lastSavedDateTime).TotalSeconds;
 
             // Whole seconds away divided by seconds per coin, rounded; for example 600 s at 30 s
-            // per coin gives 20 coins. ToInt16 throws once the result passes 32767.
-            int offlineCoins = System.Convert.ToInt16(_totalSecondDiff / Constants._coinRegenLimitOffline);
+            // per coin gives 20 coins.
+            int offlineCoins = System.Convert.ToInt32(_totalSecondDiff / Constants._coinRegenLimitOffline);
             Constants._offlineCoinsCount = offlineCoins;
         }
         else
