@@ -138,7 +138,7 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            Console.WriteLine("[open] " + url);
+            Console.WriteLine("[url] " + url);
         }
 
         public static void Quit()
