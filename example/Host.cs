@@ -25,7 +25,19 @@ public class Host
 
     public void Do(string line)
     {
-        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        try
+        {
+            Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException || e is NullReferenceException)
+        {
+            Console.WriteLine(Commands);
+        }
+        Report();
+    }
+
+    void Command(string[] words)
+    {
         switch (words.FirstOrDefault())
         {
             case "wait":
@@ -59,7 +71,6 @@ public class Host
                 Console.WriteLine(Commands);
                 break;
         }
-        Report();
     }
 
     void Click(string[] target, object[] args)

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using ChartboostSDK;
 using Soomla.Store;
 using UnityEngine;
@@ -6,23 +5,21 @@ using Xunit;
 
 public class AdsAndStoreTests
 {
-    static int Count(Play play, string line) => Regex.Matches(play.Log.ToString(), Regex.Escape(line)).Count;
-
     [Fact]
     public void InterstitialsFollowInactivityAndTheTimerChartboostFirstThenAdMob()
     {
         using var play = new Play();
         play.StartPlaying();
         play.Do("wait 59.9");
-        Assert.Equal(0, Count(play, "interstitial shown"));
+        Assert.Equal(0, play.Count("interstitial shown"));
         play.Do("wait 0.2");
-        Assert.Equal(1, Count(play, "[chartboost] interstitial shown: Default"));
+        Assert.Equal(1, play.Count("[chartboost] interstitial shown: Default"));
 
         play.Do("tap 540 900", "wait 59.5");
-        Assert.Equal(0, Count(play, "[admob] interstitial shown"));
+        Assert.Equal(0, play.Count("[admob] interstitial shown"));
         play.Do("wait 0.6");
-        Assert.Equal(1, Count(play, "[admob] interstitial shown"));
-        Assert.Equal(2, Count(play, "[chartboost] interstitial shown: Default"));
+        Assert.Equal(1, play.Count("[admob] interstitial shown"));
+        Assert.Equal(2, play.Count("[chartboost] interstitial shown: Default"));
     }
 
     [Fact]
@@ -31,10 +28,10 @@ public class AdsAndStoreTests
         using var play = new Play();
         PlayerPrefs.SetInt("showAds", 0);
         play.Do("wait 6.5");
-        int before = Count(play, "[admob] banner shown");
+        int before = play.Count("[admob] banner shown");
         play.Do("click UiController.FirstTimePopupPlayGame", "wait 125");
-        Assert.Equal(before, Count(play, "[admob] banner shown"));
-        Assert.Equal(0, Count(play, "interstitial shown"));
+        Assert.Equal(before, play.Count("[admob] banner shown"));
+        Assert.Equal(0, play.Count("interstitial shown"));
     }
 
     [Fact]
@@ -100,7 +97,7 @@ public class AdsAndStoreTests
             play.Do("click IAPManager.buyCoinAndGem " + n);
         }
         play.Do("click IAPManager.buyNoAds");
-        Assert.Equal(10, Count(play, "OnMarketPurchaseCancelled IAP Manager Event"));
+        Assert.Equal(10, play.Count("OnMarketPurchaseCancelled IAP Manager Event"));
         Assert.Equal(30, play.Coins);
         Assert.Equal(10, play.Gems);
         Assert.Equal(0, PlayerPrefs.GetInt("Prize9"));
@@ -165,7 +162,7 @@ public class AdsAndStoreTests
         adMob.CallInterstitialAd();
         adMob.CallInterstitialAd();
         Assert.Contains("[admob] banner hidden", play.Log.ToString());
-        Assert.Equal(2, Count(play, "[admob] interstitial shown: YOUR_INTERSTITIAL_AD_UNIT_ID"));
+        Assert.Equal(2, play.Count("[admob] interstitial shown: YOUR_INTERSTITIAL_AD_UNIT_ID"));
         AdsControllerScript.RequestVideoInterstitial();
         AdsControllerScript.showInterstitialVideo();
         Assert.Contains("[admob] interstitial shown: YOUR_VIDEO_INTERSTITIAL_AD_UNIT_ID", play.Log.ToString());

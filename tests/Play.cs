@@ -71,6 +71,7 @@ public sealed class Play : IDisposable
 
     public GameObject Screen(string name) => Host.scene.Screens.Find(s => s.name == name);
     public List<string> Triggers(string screen) => Screen(screen).GetComponent<Animator>().triggers;
+    public int Count(string line) => Log.ToString().Split(line).Length - 1;
     public int Coins => int.Parse(Host.scene.Coins.text);
     public int Gems => int.Parse(Host.scene.Gems.text);
     public string Saved(string file) => File.ReadAllText(Path.Combine(Folder, "StreamingAssets", file));

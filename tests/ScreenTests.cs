@@ -1,13 +1,10 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class ScreenTests
 {
-    static int Count(Play play, string line) => Regex.Matches(play.Log.ToString(), Regex.Escape(line)).Count;
-
     [Fact]
     public void TheBoostShopSellsEachPowerUpForThreeGemsAndSaysWhenGemsAreShort()
     {
@@ -57,10 +54,10 @@ public class ScreenTests
         var coins = GameObject.FindGameObjectsWithTag("1").Select(c => c.transform.parent.GetComponent<Rigidbody>()).ToArray();
         Assert.All(coins.Take(5), body => Assert.True(body.velocity.magnitude > 0));
         Assert.Equal(0, coins[5].velocity.magnitude);
-        Assert.Equal(1, Count(play, "[device] vibrate"));
+        Assert.Equal(1, play.Count("[device] vibrate"));
 
         play.Do("click UiController.viberationMenu", "click PowerUps.Shake");
-        Assert.Equal(1, Count(play, "[device] vibrate"));
+        Assert.Equal(1, play.Count("[device] vibrate"));
     }
 
     [Fact]
@@ -69,15 +66,15 @@ public class ScreenTests
         using var play = new Play();
         play.StartPlaying();
         play.Do("click PowerUps.Viberation");
-        Assert.Equal(1, Count(play, "[device] vibrate"));
+        Assert.Equal(1, play.Count("[device] vibrate"));
         play.Do("wait 0.45");
-        Assert.Equal(1, Count(play, "[device] vibrate"));
+        Assert.Equal(1, play.Count("[device] vibrate"));
         play.Do("wait 0.1");
-        Assert.Equal(2, Count(play, "[device] vibrate"));
+        Assert.Equal(2, play.Count("[device] vibrate"));
         play.Do("wait 0.5");
-        Assert.Equal(3, Count(play, "[device] vibrate"));
+        Assert.Equal(3, play.Count("[device] vibrate"));
         play.Do("wait 2");
-        Assert.Equal(3, Count(play, "[device] vibrate"));
+        Assert.Equal(3, play.Count("[device] vibrate"));
     }
 
     [Fact]
@@ -86,12 +83,12 @@ public class ScreenTests
         using var play = new Play();
         play.StartPlaying();
         play.Do("click PowerUps.Ball", "wait 0.1", "hit Ball", "wait 0.1");
-        Assert.Equal(1, Count(play, "[device] vibrate"));
+        Assert.Equal(1, play.Count("[device] vibrate"));
         Assert.All(GameObject.FindGameObjectsWithTag("1"), c => Assert.True(c.transform.parent.rigidbody.velocity.magnitude > 0));
         play.Do("wait 3", "click PowerUps.BallFire", "wait 0.1");
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Ball").Length);
         play.Do("hit Ball", "wait 3", "hit Ball", "wait 3");
-        Assert.Equal(5, Count(play, "[device] vibrate"));
+        Assert.Equal(5, play.Count("[device] vibrate"));
         Assert.Empty(GameObject.FindGameObjectsWithTag("Ball"));
     }
 
@@ -102,8 +99,8 @@ public class ScreenTests
         play.StartPlaying();
         GameManager.Instance.BigCoinSpawner();
         play.Do("wait 0.1", "hit 2", "hit 2");
-        Assert.Equal(2, Count(play, "[sound] GiantCoinHit"));
-        Assert.Equal(1, Count(play, "[device] vibrate"));
+        Assert.Equal(2, play.Count("[sound] GiantCoinHit"));
+        Assert.Equal(1, play.Count("[device] vibrate"));
     }
 
     [Fact]
@@ -192,7 +189,7 @@ public class ScreenTests
     {
         using var play = new Play();
         play.Do("click UiController.FbMenu", "click UiController.TwitterMenu", "click UiController.MoreGamesMenu", "click UiController.PrivacyPolicyMenu");
-        Assert.Equal(4, Count(play, "[url] http://"));
+        Assert.Equal(4, play.Count("[url] http://"));
         Assert.Contains("[url] http://facebook.com/ExampleGamesPage", play.Log.ToString());
     }
 
@@ -230,7 +227,7 @@ public class ScreenTests
     {
         using var play = new Play();
         play.Do("wait 0.1", "hit 1", "hit 1");
-        Assert.Equal(1, Count(play, "[sound] CoinHit"));
+        Assert.Equal(1, play.Count("[sound] CoinHit"));
         Assert.Matches(@"\[sound\] CoinHit[12]\n", play.Log.ToString());
     }
 }

@@ -133,7 +133,7 @@ namespace UnityEngine
         public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "PersistentData");
         // The editor by default, as when the game is played in the Unity editor.
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxEditor;
-        public static bool isEditor => platform <= RuntimePlatform.LinuxEditor;
+        public static bool isEditor => platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.LinuxEditor;
         public static bool quitting { get; private set; }
 
         public static void OpenURL(string url)
