@@ -8,7 +8,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The host's part: plays the loaded scene from typed commands, one a line, and reports the
-/// screens that open and close and the animations that they are given.
+/// screens that open and close, the animations that they are given, and the bodies that arrive on
+/// the board or leave it.
 /// </summary>
 public class Host
 {
