@@ -50,6 +50,13 @@ public class Scene
         return Obj(name, parent).AddComponent<Text>();
     }
 
+    GameObject Pictured(string name, GameObject parent)
+    {
+        var go = Obj(name, parent);
+        go.AddComponent<Image>();
+        return go;
+    }
+
     GameObject Animated(string name, GameObject parent, bool active = true)
     {
         var go = Screen(name, parent, active);
@@ -112,22 +119,16 @@ public class Scene
         var title = Screen("TitleScreen", canvas, true);
         var popup = Screen("FirstTimePopup", canvas);
         var coinAndGem = Screen("CoinAndGem", canvas);
-        var coinsTab = Obj("CoinsTab", coinAndGem);
-        coinsTab.AddComponent<Image>();
+        var coinsTab = Pictured("CoinsTab", coinAndGem);
         Screen("CoinsPanel", coinsTab);
-        var gemsTab = Obj("GemsTab", coinAndGem);
-        gemsTab.AddComponent<Image>();
+        var gemsTab = Pictured("GemsTab", coinAndGem);
         Screen("GemsPanel", gemsTab);
         var menuAndPrizes = Screen("MenuAndPrizes", canvas);
-        var menuTab = Obj("MenuTab", menuAndPrizes);
-        menuTab.AddComponent<Image>();
+        var menuTab = Pictured("MenuTab", menuAndPrizes);
         var menuPanel = Screen("MenuPanel", menuTab);
-        var sound = Obj("Sound", menuPanel);
-        sound.AddComponent<Image>();
-        var vibration = Obj("Vibration", menuPanel);
-        vibration.AddComponent<Image>();
-        var prizesTab = Obj("PrizesTab", menuAndPrizes);
-        prizesTab.AddComponent<Image>();
+        var sound = Pictured("Sound", menuPanel);
+        var vibration = Pictured("Vibration", menuPanel);
+        var prizesTab = Pictured("PrizesTab", menuAndPrizes);
         var prizesPanel = Screen("PrizesPanel", prizesTab);
         var boost = Screen("Boost", canvas);
         var levelUp = Screen("LevelUp", canvas);

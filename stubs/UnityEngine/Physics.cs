@@ -61,7 +61,7 @@ namespace UnityEngine
     {
         static Collider[] Colliders()
         {
-            return GameObject.Scene().SelectMany(go => go.components).OfType<Collider>().Where(c => c.enabled).ToArray();
+            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius)
