@@ -30,7 +30,7 @@ public class Host
         {
             Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException || e is NullReferenceException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException || e is NullReferenceException || e is TargetParameterCountException)
         {
             Console.WriteLine(Commands);
         }

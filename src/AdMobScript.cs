@@ -19,8 +19,12 @@ public class AdMobScript : MonoBehaviour
         AdsControllerScript.RequestBanner();
         AdsControllerScript.RequestInterstitial();
 
-        // showBanner runs straight after the request, so the banner appears once it has loaded.
-        AdsControllerScript.showBanner();
+        // showBanner runs straight after the request, so the banner appears once it has loaded,
+        // unless the ads were removed.
+        if (PlayerPrefs.GetInt("showAds") != 0)
+        {
+            AdsControllerScript.showBanner();
+        }
     }
 
     IEnumerator showAds()

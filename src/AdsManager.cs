@@ -67,9 +67,10 @@ public class AdsManager : MonoBehaviour {
 			}
 			else
 			{
-				// Falls back to the other network and asks Chartboost to cache, so the next call
-				// can use Chartboost.
+				// Falls back to the other network, which is used up once shown and so asks for the
+				// next one, and asks Chartboost to cache, so the next call can use Chartboost.
 				AdsControllerScript.showInterstitial();
+				AdsControllerScript.RequestInterstitial();
 				Chartboost.cacheInterstitial(CBLocation.Default);
 			}
 		}

@@ -82,6 +82,7 @@ public class CoinSpawner : MonoBehaviour {
 				HUDAnim.SetTrigger ("Deactivate");
 			}
 			Constants._isFreeCoinPressed = true;
+			Constants._isUiActivate = true;
 			CoinsFinishedUI.SetActive (true);
 			showCoinFinishedDialogue = false;
 		} else if (CoinManager.coins >= 1) {
@@ -95,6 +96,7 @@ public class CoinSpawner : MonoBehaviour {
 			if (info [0].clip.name != "HUD HIDE") {
 				HUDAnim.SetTrigger ("Deactivate");
 			}
+			Constants._isUiActivate = true;
 			MenuPrizeDialogue.SetActive (true);
 			Prize.SetActive (true);
 			Prize.transform.GetChild (0).gameObject.SetActive (true);

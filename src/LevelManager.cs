@@ -174,18 +174,19 @@ public class LevelManager : MonoBehaviour
             PlayerPrefs.SetString("DateTimeNow", System.DateTime.Now.ToBinary().ToString());
         }
 
-        // Offline coins are added only while the total stays under the storage limit.
+        // Offline coins are added in full only while the total stays under the storage limit.
         if ((Constants._coinCount + Constants._offlineCoinsCount) < Constants._storageCriteria)
         {
             Constants._coinCount = Constants._coinCount + Constants._offlineCoinsCount;
         }
         else
         {
-            // Otherwise the balance stays as it is, and the offline count becomes the room left;
-            // for example 40 coins with a limit of 50 gives 10.
+            // Otherwise the balance fills up to the limit, and the offline count becomes what was
+            // gained; for example 40 coins with a limit of 50 gives 50 and 10. A balance already
+            // past the limit stays as it is and gains 0.
             int tempCount = Constants._coinCount;
-            Constants._coinCount = Constants._coinCount;
-            Constants._offlineCoinsCount = Constants._storageCriteria - tempCount;
+            Constants._coinCount = System.Math.Max(Constants._coinCount, Constants._storageCriteria);
+            Constants._offlineCoinsCount = Constants._coinCount - tempCount;
         }
     }
 

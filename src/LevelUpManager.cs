@@ -76,14 +76,16 @@ public class LevelUpManager : MonoBehaviour
     /// <summary>
     /// Adds val to the bar and saves it to Constants. Reaching the criteria levels up once and
     /// resets the bar to 0, dropping any excess. With a criteria of 100, a bar at 90 plus 25 gives
-    /// one level-up and a bar of 0, not 15.
+    /// one level-up and a bar of 0, not 15. The level table's last level has no next level, so
+    /// there the bar stops at full.
     /// </summary>
     public void levelValue(int val)
     {
-        levelBarVal = levelBarVal + val;
+        bool lastLevel = !LevelManager.Instance.allLevelList.Exists(x => x.levelNo == levelNo + 1);
+        levelBarVal = lastLevel ? System.Math.Min(levelBarVal + val, Constants._upgradeCriteria) : levelBarVal + val;
         Constants._levelBarVal = levelBarVal;
         levelSlider.value = levelBarVal;
-        if (levelBarVal >= Constants._upgradeCriteria)
+        if (levelBarVal >= Constants._upgradeCriteria && !lastLevel)
         {
             levelBarVal = 0;
             Constants._levelBarVal = levelBarVal;

@@ -20,6 +20,8 @@ public class AdsAndStoreTests
         play.Do("wait 0.6");
         Assert.Equal(1, play.Count("[admob] interstitial shown"));
         Assert.Equal(2, play.Count("[chartboost] interstitial shown: Default"));
+        play.Do("wait 60");
+        Assert.Equal(2, play.Count("[admob] interstitial shown"));
     }
 
     [Fact]
@@ -27,10 +29,8 @@ public class AdsAndStoreTests
     {
         using var play = new Play();
         PlayerPrefs.SetInt("showAds", 0);
-        play.Do("wait 6.5");
-        int before = play.Count("[admob] banner shown");
-        play.Do("click UiController.FirstTimePopupPlayGame", "wait 125");
-        Assert.Equal(before, play.Count("[admob] banner shown"));
+        play.Do("wait 6.5", "click UiController.FirstTimePopupPlayGame", "wait 125");
+        Assert.Equal(0, play.Count("[admob] banner shown"));
         Assert.Equal(0, play.Count("interstitial shown"));
     }
 

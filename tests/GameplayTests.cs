@@ -203,6 +203,20 @@ public class GameplayTests
     }
 
     [Fact]
+    public void AFullBarAtTheTablesLastLevelLevelsUpNoFurther()
+    {
+        using var play = new Play();
+        play.StartPlaying();
+        Play.Find<LevelManager>().setGameProgressionValue(15);
+        play.Launch();
+        play.StartPlaying();
+        Play.Find<LevelUpManager>().levelValue(400);
+        Assert.Equal("15", play.Host.scene.Level.text);
+        Assert.Equal("300/300", play.Host.scene.LevelBar.text);
+        Assert.Equal(15, PlayerPrefs.GetInt("LevelNo"));
+    }
+
+    [Fact]
     public void WhatLeavesASideIsRemovedAndEveryFifthCollisionSounds()
     {
         using var play = new Play();
@@ -254,8 +268,10 @@ public class GameplayTests
 
         play.Do("click UiController.ActivateHUD", "wait 1");
         Assert.False(play.Screen("OutOfCoins").activeSelf);
-        play.Do("wait 29", "tap 540 900", "wait 0.1");
+        play.Do("wait 29", "click UiController.ActivateHUD", "tap 540 900", "wait 0.1");
         Assert.True(play.Screen("OutOfCoins").activeSelf);
+        play.Do("wait 30", "tap 540 900");
+        Assert.Equal(1, play.Coins);
 
         play.Do("click UiController.ActivateBoost_CoinsFinishedWindow");
         Assert.False(play.Screen("OutOfCoins").activeSelf);
@@ -272,6 +288,8 @@ public class GameplayTests
         play.Do("wait 0.2");
         Assert.True(play.Screen("NextPrize").activeSelf);
         Assert.NotNull(Play.Find<PrizeUICharacterAnimManager>());
+        play.Do("tap 540 900");
+        Assert.Equal(30, play.Coins);
 
         play.Launch();
         play.StartPlaying();
@@ -299,15 +317,20 @@ public class GameplayTests
     }
 
     [Fact]
-    public void OfflineCoinsStayWithinTheStorageLimitAfterAnyTimeAway()
+    public void OfflineCoinsFillUpToTheStorageLimitAndLeaveABalanceAboveIt()
     {
         using var play = new Play();
         PlayerPrefs.SetString("DateTimeNow", DateTime.Now.AddDays(-400).ToBinary().ToString());
         play.Launch();
         play.Do("wait 6.5");
-        Assert.Equal(30, Constants._offlineCoinsCount);
-        Assert.True(play.Coins <= 60);
+        Assert.Equal(60, play.Coins);
         Assert.Contains("YOU GAINED 30 COINS", play.Log.ToString());
+
+        PlayerPrefs.SetInt("coins", 64);
+        play.Launch();
+        play.Do("wait 6.5");
+        Assert.Equal(64, play.Coins);
+        Assert.Contains("YOU GAINED 0 COINS", play.Log.ToString());
     }
 
     [Fact]

@@ -25,6 +25,15 @@ public class LaunchTests
     }
 
     [Fact]
+    public void AClickWithTheWrongNumberOfArgumentsPrintsTheCommandListAndPlayGoesOn()
+    {
+        using var play = new Play();
+        play.Do("click UiController.FbMenu 3", "wait 6.5");
+        Assert.Contains(Host.Commands, play.Log.ToString());
+        Assert.True(play.Screen("FirstTimePopup").activeSelf);
+    }
+
+    [Fact]
     public void APrizeIsDroppedAfterTwoSecondsOnlyWhenNoneIsOnTheBoard()
     {
         using var play = new Play("{\"GameState\":{\"1\":[],\"2\":[]}}");
