@@ -19,12 +19,9 @@ public class AdMobScript : MonoBehaviour
         AdsControllerScript.RequestBanner();
         AdsControllerScript.RequestInterstitial();
 
-        // showBanner runs straight after the request, so the banner appears once it has loaded,
-        // unless the ads were removed.
-        if (PlayerPrefs.GetInt("showAds") != 0)
-        {
-            AdsControllerScript.showBanner();
-        }
+        // The banner is shown straight after the request, so it appears once it has loaded; it
+        // goes through AdsManager for the same "showAds" gate as every other banner.
+        AdsManager.Instance.ShowAdMobBanner();
     }
 
     IEnumerator showAds()
