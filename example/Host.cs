@@ -21,6 +21,7 @@ public class Host
 
     public Host()
     {
+        Engine.Step();
         Report();
     }
 
@@ -30,7 +31,7 @@ public class Host
         {
             Command(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException || e is NullReferenceException || e is TargetParameterCountException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException || e is NullReferenceException || e is TargetParameterCountException || e is TargetException)
         {
             Console.WriteLine(Commands);
         }

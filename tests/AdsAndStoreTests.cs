@@ -1,3 +1,4 @@
+using System;
 using ChartboostSDK;
 using Soomla.Store;
 using UnityEngine;
@@ -29,6 +30,7 @@ public class AdsAndStoreTests
     {
         using var play = new Play();
         PlayerPrefs.SetInt("showAds", 0);
+        play.Launch();
         play.Do("wait 6.5", "click UiController.FirstTimePopupPlayGame", "wait 125");
         Assert.Equal(0, play.Count("[admob] banner shown"));
         Assert.Equal(0, play.Count("interstitial shown"));
@@ -129,25 +131,27 @@ public class AdsAndStoreTests
     public void PlayGamesSignsInAtStartAndTakesReportsAndShowsBoardsOnlyWhenSignedIn()
     {
         using var play = new Play();
-        var achievements = Play.Find<AchievementManager>();
-        achievements.unlockLevel2Achievenment();
-        play.Do("click UiController.AchievementMenu", "click UiController.LeaderboardMenu", "click GoogleLeaderboardd.postMyHighScore");
-        Assert.Empty(Social.achievements);
-        Assert.Empty(Social.scores);
-        Assert.DoesNotContain("[play games] achievements", play.Log.ToString());
-        Assert.DoesNotContain("[play games] leaderboard", play.Log.ToString());
-
-        play.Do("wait 0.1");
         Assert.True(Social.localUser.authenticated);
+        var achievements = Play.Find<AchievementManager>();
         PlayerPrefs.SetInt("totalCoinsCollected", 42);
         achievements.unlockZombieAchievenment();
         play.Do("click UiController.AchievementMenu", "click GoogleLeaderboardd.postMyHighScore");
         Assert.Equal(100.0, Social.achievements["achievement_zombieId"]);
         Assert.Equal(42, Social.scores["leaderboard_coins"]);
         Assert.Contains("[play games] achievements: achievement_zombieId", play.Log.ToString());
-        play.Do("front 1", "click UiController.LeaderboardMenu");
+        play.Do("wait 0.1", "front 1", "click UiController.LeaderboardMenu");
         Assert.Equal(1, Social.scores["YOUR_LEADERBOARD_ID"]);
-        Assert.Contains("[play games] leaderboard", play.Log.ToString());
+        Assert.Equal(1, play.Count("[play games] leaderboard"));
+
+        // Signed out since: a new local player who has not signed in.
+        typeof(Social).GetProperty("localUser").SetValue(null, Activator.CreateInstance(Social.localUser.GetType()));
+        PlayerPrefs.SetInt("totalCoinsCollected", 50);
+        achievements.unlockLevel2Achievenment();
+        play.Do("click UiController.AchievementMenu", "click UiController.LeaderboardMenu", "click GoogleLeaderboardd.postMyHighScore");
+        Assert.False(Social.achievements.ContainsKey("achievement_Level2Id"));
+        Assert.Equal(42, Social.scores["leaderboard_coins"]);
+        Assert.Equal(1, play.Count("[play games] achievements"));
+        Assert.Equal(1, play.Count("[play games] leaderboard"));
     }
 
     [Fact]

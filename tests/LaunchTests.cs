@@ -25,11 +25,20 @@ public class LaunchTests
     }
 
     [Fact]
+    public void TheHUDShowsTheLaunchValuesBeforeAnyCommand()
+    {
+        using var play = new Play();
+        Assert.Equal(30, play.Coins);
+        Assert.Equal(10, play.Gems);
+        Assert.Equal("1", play.Host.scene.Level.text);
+    }
+
+    [Fact]
     public void AClickWithTheWrongNumberOfArgumentsPrintsTheCommandListAndPlayGoesOn()
     {
         using var play = new Play();
-        play.Do("click UiController.FbMenu 3", "wait 6.5");
-        Assert.Contains(Host.Commands, play.Log.ToString());
+        play.Do("click UiController.FbMenu 3", "click PrizeUICharacterAnimManager.PlayRandomAnim", "wait 6.5");
+        Assert.Equal(2, play.Count(Host.Commands));
         Assert.True(play.Screen("FirstTimePopup").activeSelf);
     }
 
