@@ -123,7 +123,6 @@ public class AdsAndStoreTests
         Assert.Equal(0, PlayerPrefs.GetInt("showAds"));
         PlayerPrefs.SetInt("showAds", 1);
         play.Launch();
-        play.Do("wait 0.1");
         Assert.Equal(0, PlayerPrefs.GetInt("showAds"));
     }
 
@@ -158,7 +157,6 @@ public class AdsAndStoreTests
     public void AdsAreRequestedAndShownThroughTheNetworksAndTheHandlersComeOffOnDisable()
     {
         using var play = new Play();
-        play.Do("wait 0.1");
         Assert.Contains("[admob] banner shown: YOUR_BANNER_AD_UNIT_ID", play.Log.ToString());
         Assert.Contains("[unity ads] initialized: YOUR_ANDROID_GAME_ID (test mode)", play.Log.ToString());
         var adMob = Play.Find<AdMobScript>();
