@@ -18,7 +18,7 @@ public class BallMovement : MonoBehaviour {
 		{
 			// Once any collision happens, this push toward negative z applies every frame and is
 			// never switched off.
-			rigidbody.AddForce(0f,0f,-5f);
+			GetComponent<Rigidbody>().AddForce(0f,0f,-5f);
 		}
 		// The ball is removed once it passes z -15 or drops below y -5.
 		if(transform.position.z<=-15f || transform.position.y<=-5f)

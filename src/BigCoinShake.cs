@@ -18,7 +18,7 @@ public class BigCoinShake : MonoBehaviour {
 	{
 		if(Constants._isSoundEnabled)
 		{
-			audio.PlayOneShot(CoinSound);
+			GetComponent<AudioSource>().PlayOneShot(CoinSound);
 		}
 
 		// Sound plays on every hit, but vibration and the push happen only on the first collision.

@@ -14,7 +14,7 @@ public class CharacterAnimManager : MonoBehaviour {
 	void Update () {
 		if(gameObject.tag != "Prize")
 		{
-		if (rigidbody.isKinematic) {
+		if (GetComponent<Rigidbody>().isKinematic) {
 			// Non-prize kinematic characters rise 3 units per second and are destroyed at y 10.
 			transform.Translate (0, 3 * Time.deltaTime, 0);
 				if (transform.position.y >= 10) {

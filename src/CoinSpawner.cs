@@ -77,7 +77,7 @@ public class CoinSpawner : MonoBehaviour {
 		// This flag opens the out-of-coins dialog once per drop to zero. It rearms once coins
 		// reach 1 again.
 		if (CoinManager.coins == 0 && showCoinFinishedDialogue) {
-			AnimationInfo[] info = HUDAnim.GetCurrentAnimationClipState (0);
+			AnimatorClipInfo[] info = HUDAnim.GetCurrentAnimatorClipInfo (0);
 			if (info [0].clip.name != "HUD HIDE") {
 				HUDAnim.SetTrigger ("Deactivate");
 			}
@@ -92,7 +92,7 @@ public class CoinSpawner : MonoBehaviour {
 		// countdown.
 		if(adInterstitalTimer <= 110 && !PlayerPrefs.HasKey("ShowPrize")){
 			PlayerPrefs.SetInt ("ShowPrize", 1);
-			AnimationInfo[] info = HUDAnim.GetCurrentAnimationClipState (0);
+			AnimatorClipInfo[] info = HUDAnim.GetCurrentAnimatorClipInfo (0);
 			if (info [0].clip.name != "HUD HIDE") {
 				HUDAnim.SetTrigger ("Deactivate");
 			}

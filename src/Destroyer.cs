@@ -18,10 +18,10 @@ public class Destroyer : MonoBehaviour {
 		if(Constants._isSoundEnabled){
 			if(temp >= 5){
 				if (collisionInfo.collider.gameObject.GetComponent<CharacterAnimManager> () != null) {
-                    audio.PlayOneShot (Sounds [1]);
+                    GetComponent<AudioSource>().PlayOneShot (Sounds [1]);
 				} else {
 					
-					audio.PlayOneShot (Sounds [0]);
+					GetComponent<AudioSource>().PlayOneShot (Sounds [0]);
 
 				}
 				temp = 0;

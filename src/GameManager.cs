@@ -181,8 +181,8 @@ public class GameManager : MonoBehaviour
         if (other.gameObject.GetComponent<CharacterAnimManager>() != null)
         {
             PriceSpawner.InstantiatePize = true;
-            other.gameObject.rigidbody.isKinematic = true;
-            other.gameObject.rigidbody.useGravity = false;
+            other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+            other.gameObject.GetComponent<Rigidbody>().useGravity = false;
             other.gameObject.transform.position = new Vector3(0f, -5.37f, -13.18f);
         }
         else

@@ -168,7 +168,7 @@ public class Helpers : MonoBehaviour
         }
         else
         {
-            urlToFormat = "file://" + Application.persistentDataPath + "/" + filename;
+            urlToFormat = Application.persistentDataPath + "/" + filename;
         }
         return urlToFormat;
     }
@@ -184,9 +184,14 @@ public class Helpers : MonoBehaviour
         {
             urlToFormat = "file://" + Application.persistentDataPath + "/" + filename;
         }
+        else if (Application.isEditor)
+        {
+            // The editor writes the state into StreamingAssets, so it reads it back from there.
+            urlToFormat = "file://" + Application.streamingAssetsPath + "/" + filename;
+        }
         else
         {
-            urlToFormat = "file://" + Application.streamingAssetsPath + "/" + filename;
+            urlToFormat = "file://" + Application.persistentDataPath + "/" + filename;
         }
         Debug.Log("formatLocalPersistentUrlToRead==" + urlToFormat);
         return urlToFormat;
@@ -245,7 +250,7 @@ public class Helpers : MonoBehaviour
         {
             // A trigger is set only when the clip is not already playing, so fast pickups do not
             // restart the popup.
-            var animInfo = GiantCoinAnim.GetCurrentAnimationClipState(0);
+            var animInfo = GiantCoinAnim.GetCurrentAnimatorClipInfo(0);
             if (animInfo[0].clip.name != "GiantCoin")
             {
                 GiantCoinAnim.SetTrigger("Show");
@@ -253,7 +258,7 @@ public class Helpers : MonoBehaviour
         }
         else if (currentItem.id >= 3 && currentItem.id <= 8)
         {
-            var animInfo = SpecialCoinAnim.GetCurrentAnimationClipState(0);
+            var animInfo = SpecialCoinAnim.GetCurrentAnimatorClipInfo(0);
             if (animInfo[0].clip.name != "SpecialCoin")
             {
                 SpecialCoinAnim.SetTrigger("Show");
@@ -463,7 +468,7 @@ public class Helpers : MonoBehaviour
                 if (coinCount == 3 && playDoubleTripleTextAnim)
                 {
                     playDoubleTripleTextAnim = false;
-                    var animInfo = TrippleCoinAnim.GetCurrentAnimationClipState(0);
+                    var animInfo = TrippleCoinAnim.GetCurrentAnimatorClipInfo(0);
                     if (animInfo[0].clip.name != "TrippleCoin")
                     {
                         TrippleCoinAnim.SetTrigger("Show");
@@ -472,7 +477,7 @@ public class Helpers : MonoBehaviour
                 else if (coinCount == 2 && playDoubleTripleTextAnim)
                 {
                     playDoubleTripleTextAnim = false;
-                    var animInfo = DoubleCoinAnim.GetCurrentAnimationClipState(0);
+                    var animInfo = DoubleCoinAnim.GetCurrentAnimatorClipInfo(0);
                     if (animInfo[0].clip.name != "DoubleCoin")
                     {
                         DoubleCoinAnim.SetTrigger("Show");
@@ -487,6 +492,7 @@ public class Helpers : MonoBehaviour
                     pwrUpChk = false;
                     coinCount = 0;
                     PwrUpTimer = 3f;
+                    playDoubleTripleTextAnim = true;
                 }
                 else if (coinCount == 3 && Constants._isGiantCoinDestroyed)
                 {
@@ -495,6 +501,7 @@ public class Helpers : MonoBehaviour
                     pwrUpChk = false;
                     coinCount = 0;
                     PwrUpTimer = 3f;
+                    playDoubleTripleTextAnim = true;
                 }
             }
         }

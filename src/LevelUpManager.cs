@@ -113,7 +113,7 @@ public class LevelUpManager : MonoBehaviour
         RegenLimitCoin.text = Constants._storageCriteria + " COINS";
         // Reads only the first clip on layer 0, so the HUD Animator must have a clip playing
         // there.
-        AnimationInfo[] CurrState = HUDAnim.GetCurrentAnimationClipState(0);
+        AnimatorClipInfo[] CurrState = HUDAnim.GetCurrentAnimatorClipInfo(0);
         // The trigger is skipped if the HUD is already hidden, so it does not replay the hide
         // animation.
         if (CurrState[0].clip.name != "HUD HIDE")

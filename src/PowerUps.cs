@@ -43,7 +43,7 @@ public class PowerUps : MonoBehaviour
             }
             if (DozerAnim.isPlaying)
             {
-                if (DozerAnim.animation.IsPlaying("GiantDozer"))
+                if (DozerAnim.IsPlaying("GiantDozer"))
                 {
                     isDozerIdle = false;
                     DozerAnim.PlayQueued("blok", QueueMode.CompleteOthers);
@@ -53,7 +53,7 @@ public class PowerUps : MonoBehaviour
         else
         {
             // When idle, "blok" is restarted each time nothing is playing, so it loops.
-            if (!DozerAnim.animation.isPlaying)
+            if (!DozerAnim.isPlaying)
             {
                 DozerAnim.PlayQueued("blok", QueueMode.CompleteOthers);
             }

@@ -16,7 +16,7 @@ public class Sounds : MonoBehaviour {
             playSound = false;
             // Yields 0 or 1, so CoinSound needs two clips.
             range = Random.Range(0, 2);
-            audio.PlayOneShot(CoinSound[range]);
+            GetComponent<AudioSource>().PlayOneShot(CoinSound[range]);
         }
     }
 

@@ -652,9 +652,8 @@ public class UiController : MonoBehaviour
     }
     void Update()
     {
-        // Input.GetKey stays true for every frame the key is held, so a single press can save,
-        // schedule a notification and open the exit dialogue several times over.
-        if (Input.GetKey(KeyCode.Home) || Input.GetKey(KeyCode.Escape) || Input.GetKey(KeyCode.Menu))
+        // GetKeyDown is true only in the frame the key goes down, so a held key saves once.
+        if (Input.GetKeyDown(KeyCode.Home) || Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu))
         {
             // The exit time is stored as DateTime binary text so the offline coins earned can be
             // worked out on the next launch.
@@ -687,7 +686,7 @@ public class UiController : MonoBehaviour
             // there are more coins than the cap, the result is negative.
             int timeInSeconds = int.Parse(((Constants._storageCriteria - Constants._coinCount) * Constants._coinRegenLimitOffline).ToString());
             Debug.Log("timeInSeconds: " + timeInSeconds);
-            AndroidJavaObject notifier = new AndroidJavaObject("com.zeljkosassets.notifications.Notifier");
+            using AndroidJavaObject notifier = new AndroidJavaObject("com.zeljkosassets.notifications.Notifier");
             notifier.CallStatic("sendNotification", "Coin Dozer Halloween", "Coin Dozer Halloween", "Your Coin Pot is full, Play now!", timeInSeconds);
 
             // Closes every panel first so the quit screen is the only one visible.
@@ -733,7 +732,7 @@ public class UiController : MonoBehaviour
 
         // Only reads the first clip on layer 0, so the HUD animator must always have a clip
         // playing.
-        AnimationInfo[] animationInfo = HUDAnim.GetCurrentAnimationClipState(0);
+        AnimatorClipInfo[] animationInfo = HUDAnim.GetCurrentAnimatorClipInfo(0);
         // Fires "Deactivate" only when the HUD is not already hidden, so the trigger is not left
         // queued.
         if (animationInfo[0].clip.name != "HUD HIDE")

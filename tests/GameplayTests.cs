@@ -159,7 +159,7 @@ public class GameplayTests
         Assert.Equal(1, PlayerPrefs.GetInt("Prize9"));
         Assert.Equal(100.0, Social.achievements["achievement_heroesId"]);
         Assert.Equal("Show", play.Triggers("PrizeCollected").Single());
-        Assert.True(prize.rigidbody.isKinematic);
+        Assert.True(prize.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(-5.37f, prize.position.y, 2);
 
         play.Do("wait 6");
@@ -302,11 +302,12 @@ public class GameplayTests
     {
         using var play = new Play();
         play.StartPlaying();
-        play.Do("tap 540 900", "wait 0.5", "front 9", "key Escape");
+        play.Do("tap 540 900", "wait 0.5", "front 9", "key Escape", "key Escape", "key Escape");
         Assert.Equal(29, PlayerPrefs.GetInt("coins"));
         Assert.Equal(1, PlayerPrefs.GetInt("Prize9"));
         Assert.True((DateTime.Now - DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("DateTimeNow")))).TotalSeconds < 5);
         Assert.Matches(@"\.sendNotification\(.*Your Coin Pot is full, Play now!, 1860\)", play.Log.ToString());
+        Assert.Equal(1, play.Count(".sendNotification("));
         var board = (System.Collections.IDictionary)((System.Collections.IDictionary)MiniJSON.Json.Deserialize(play.Saved("CoinPositions.txt")))["GameState"];
         Assert.Equal(6, ((System.Collections.IList)board["1"]).Count);
         Assert.Single((System.Collections.IList)board["2"]);

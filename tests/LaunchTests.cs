@@ -52,20 +52,22 @@ public class LaunchTests
         Assert.Equal("9", GameObject.FindGameObjectWithTag("Prize").transform.parent.tag);
     }
 
-    [Fact]
-    public void ALaterLaunchRestoresProgressAndTheBoardAndAddsTheCoinsEarnedAway()
+    [Theory]
+    [InlineData(RuntimePlatform.LinuxEditor)]
+    [InlineData(RuntimePlatform.LinuxPlayer)]
+    public void ALaterLaunchRestoresProgressAndTheBoardAndAddsTheCoinsEarnedAway(RuntimePlatform platform)
     {
-        using var play = new Play();
+        using var play = new Play(platform: platform);
         play.StartPlaying();
-        play.Do("tap 540 900", "front 1", "wait 1", "key Escape");
-        Assert.Equal(30, PlayerPrefs.GetInt("coins"));
+        play.Do("tap 540 900", "wait 0.5", "tap 540 900", "front 1", "wait 1", "key Escape");
+        Assert.Equal(29, PlayerPrefs.GetInt("coins"));
         PlayerPrefs.SetString("DateTimeNow", DateTime.Now.AddSeconds(-600).ToBinary().ToString());
 
         play.Launch();
         play.Do("wait 6.5");
-        Assert.Equal(40, play.Coins);
+        Assert.Equal(39, play.Coins);
         Assert.Equal(1, int.Parse(play.Host.scene.LevelBar.text.Split('/')[0]));
-        Assert.Equal(5, GameObject.FindGameObjectsWithTag("1").Length);
+        Assert.Equal(6, GameObject.FindGameObjectsWithTag("1").Length);
         Assert.Contains("YOU GAINED 10 COINS", play.Log.ToString());
     }
 }

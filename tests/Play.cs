@@ -19,9 +19,11 @@ public sealed class Play : IDisposable
     public StringWriter Log;
     TextWriter console = Console.Out;
     static List<(FieldInfo, object)> initial;
+    RuntimePlatform platform;
 
-    public Play(string board = null)
+    public Play(string board = null, RuntimePlatform platform = RuntimePlatform.LinuxEditor)
     {
+        this.platform = platform;
         Directory.CreateDirectory(Path.Combine(Folder, "StreamingAssets"));
         File.WriteAllText(Path.Combine(Folder, "StreamingAssets", "CoinPositions.txt"),
             board ?? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "CoinPositions.txt")));
@@ -45,6 +47,7 @@ public sealed class Play : IDisposable
         }
         Application.streamingAssetsPath = Path.Combine(Folder, "StreamingAssets");
         Application.persistentDataPath = Path.Combine(Folder, "PersistentData");
+        Application.platform = platform;
         Log = new StringWriter();
         Console.SetOut(Log);
         Host = new Host();

@@ -84,7 +84,7 @@ public class ScreenTests
         play.StartPlaying();
         play.Do("click PowerUps.Ball", "wait 0.1", "hit Ball", "wait 0.1");
         Assert.Equal(1, play.Count("[device] vibrate"));
-        Assert.All(GameObject.FindGameObjectsWithTag("1"), c => Assert.True(c.transform.parent.rigidbody.velocity.magnitude > 0));
+        Assert.All(GameObject.FindGameObjectsWithTag("1"), c => Assert.True(c.transform.parent.GetComponent<Rigidbody>().velocity.magnitude > 0));
         play.Do("wait 3", "click PowerUps.BallFire", "wait 0.1");
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Ball").Length);
         play.Do("hit Ball", "wait 3", "hit Ball", "wait 3");

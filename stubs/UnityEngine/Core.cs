@@ -122,7 +122,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor, WindowsEditor, LinuxEditor, Android, IPhonePlayer
+        OSXEditor, WindowsEditor, LinuxEditor, LinuxPlayer, Android, IPhonePlayer
     }
 
     public static class Application
@@ -218,6 +218,7 @@ namespace UnityEngine
         internal static GameObject pointerOver;
         static bool buttonDown;
         static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -238,11 +239,12 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             buttonDown = false;
-            keys.Clear();
+            keysBefore = keys;
+            keys = new HashSet<KeyCode>();
         }
 
         public static bool GetMouseButtonDown(int button) => button == 0 && buttonDown;
-        public static bool GetKey(KeyCode key) => keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !keysBefore.Contains(key);
     }
 
     public static class Handheld
@@ -253,7 +255,7 @@ namespace UnityEngine
         }
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         string className;
 
@@ -265,6 +267,10 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args)
         {
             Console.WriteLine("[device] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

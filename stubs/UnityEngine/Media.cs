@@ -9,7 +9,7 @@ namespace UnityEngine
     {
     }
 
-    public struct AnimationInfo
+    public struct AnimatorClipInfo
     {
         public AnimationClip clip;
     }
@@ -37,9 +37,9 @@ namespace UnityEngine
             bools[name] = value;
         }
 
-        public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex)
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
-            return new[] { new AnimationInfo { clip = new AnimationClip { name = "" } } };
+            return new[] { new AnimatorClipInfo { clip = new AnimationClip { name = "" } } };
         }
     }
 

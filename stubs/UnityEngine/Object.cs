@@ -89,7 +89,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
-        public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool inScene => !destroyed && !Root().isAsset;
@@ -178,9 +177,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public Rigidbody rigidbody => GetComponent<Rigidbody>();
-        public AudioSource audio => GetComponent<AudioSource>();
-        public Animation animation => GetComponent<Animation>();
 
         public bool CompareTag(string tag)
         {
